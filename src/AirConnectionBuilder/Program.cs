@@ -74,7 +74,7 @@ namespace AirConnectionBuilder
                                                 Console.Write("User Input:");
                                                 var nodeInput = Console.ReadLine().ToUpper();
 
-                                                if (availableNodes.Contains(nodeInput))
+                                                if (availableNodes.Split(',').Contains(nodeInput))
                                                 {
                                                     Console.WriteLine("Location: " + nodeInput + " is already exists.\t");
 
@@ -114,7 +114,7 @@ namespace AirConnectionBuilder
                                                 Console.Write("User Input:");
                                                 var routeInput = Console.ReadLine().ToUpper();
 
-                                                if (!availableNodes.Contains(routeInput))
+                                                if (!availableNodes.Split(',').Contains(routeInput))
                                                 {
                                                     Console.WriteLine("Location: " + routeInput + " not available.\t");
                                                     continue;
@@ -125,7 +125,7 @@ namespace AirConnectionBuilder
                                                 Console.Write("User Input:");
                                                 routeInput = Console.ReadLine().ToUpper();
 
-                                                if (!availableNodes.Contains(routeInput))
+                                                if (!availableNodes.Split(',').Contains(routeInput))
                                                 {
                                                     Console.WriteLine("Location: " + routeInput + " not available.\t");
                                                     continue;

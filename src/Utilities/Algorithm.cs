@@ -28,9 +28,9 @@ namespace AirConnectionBuilder
                 List<Node> listOfShotestPertialPath = new List<Node>();
                 OutPath = string.Empty;
                 OutTotalCost = 0.0;
-                var SearchEngineStartNode = FormMap.StartNode = FormMap.Nodes[Program.availableNodes.Replace(",", "").IndexOf(itineraryList.Split(',')[0])];
-                Node localendNode = FormMap.Nodes[Program.availableNodes.Replace(",", "").IndexOf(itineraryList.Split(',')[itineraryList.Split(',').Length - 1])];
-                FormMap.StartNode = FormMap.Nodes[Program.availableNodes.Replace(",", "").IndexOf(SearchEngineStartNode.Name)];
+                var SearchEngineStartNode = FormMap.StartNode = FormMap.Nodes[FormMap.Nodes.FindIndex(x => x.Name == itineraryList.Split(',')[0])];
+                Node localendNode = FormMap.Nodes[FormMap.Nodes.FindIndex(x => x.Name == itineraryList.Split(',')[itineraryList.Split(',').Length - 1])];
+                FormMap.StartNode = FormMap.Nodes[FormMap.Nodes.FindIndex(x => x.Name == SearchEngineStartNode.Name)];
                 listOfShotestPertialPath.Add(new Node { Name = FormMap.StartNode.Name, MinCostToStart = 0 });
                 foreach (string val in itineraryList.Split(','))
                 {
@@ -39,7 +39,7 @@ namespace AirConnectionBuilder
                     if (val == SearchEngineStartNode.Name && FormMap.EndNode == null)
                         continue;
 
-                    FormMap.EndNode = FormMap.Nodes[Program.availableNodes.Replace(",", "").IndexOf(val)];
+                    FormMap.EndNode = FormMap.Nodes[FormMap.Nodes.FindIndex(x => x.Name == val)];
                     var searchEngine = new SearchEngine(FormMap);
                     listOfshortestPath = searchEngine.GetDirectPath();
                     if (listOfshortestPath.Count < 2)
@@ -57,7 +57,7 @@ namespace AirConnectionBuilder
                 }
                 if (listOfShotestPertialPath.Count > 0)
                 {
-                    OutPath = String.Join("-", listOfShotestPertialPath.SelectMany(x => x.Name));
+                    OutPath = String.Join("-", listOfShotestPertialPath.Select(x => x.Name));
                     OutTotalCost = listOfShotestPertialPath.Sum(x => x.MinCostToStart);
                 }
               
@@ -92,8 +92,8 @@ namespace AirConnectionBuilder
                 OutPath = string.Empty;
                 OutTotalCost = 0.0;
                 List<Node> listOfshortestPath = new List<Node>();
-                FormMap.StartNode = FormMap.Nodes[Program.availableNodes.Replace(",", "").IndexOf(itineraryList.Split(',')[0])];
-                FormMap.EndNode = FormMap.Nodes[Program.availableNodes.Replace(",", "").IndexOf(itineraryList.Split(',')[1])];
+                FormMap.StartNode = FormMap.Nodes[FormMap.Nodes.FindIndex(x => x.Name == itineraryList.Split(',')[0])];
+                FormMap.EndNode = FormMap.Nodes[FormMap.Nodes.FindIndex(x => x.Name == itineraryList.Split(',')[1])];
                 listOfShotestPertialPath.Add(FormMap.StartNode);
                 double? SumOfStartToStartNode = 0.0;
                 if (FormMap.StartNode == FormMap.EndNode)
@@ -111,7 +111,7 @@ namespace AirConnectionBuilder
                 }
                 if (listOfShotestPertialPath.Count > 0)
                 {
-                    OutPath = String.Join("-", listOfShotestPertialPath.SelectMany(x => x.Name));
+                    OutPath = String.Join("-", listOfShotestPertialPath.Select(x => x.Name));
                     OutTotalCost = listOfShotestPertialPath[listOfShotestPertialPath.Count - 1].MinCostToStart + SumOfStartToStartNode;
                 }
 
@@ -157,10 +157,11 @@ namespace AirConnectionBuilder
         {
             bool[] isVisited = new bool[Program.availableNodes.Replace(",", "").Length];
             fullEdgeList.Clear();
-            var SearchEngineStartNode = FormMap.StartNode = FormMap.Nodes[Program.availableNodes.Replace(",", "").IndexOf(itineraryList.Split(',')[0])];
-            Node SearchEngineEndNode = FormMap.Nodes[Program.availableNodes.Replace(",", "").IndexOf(itineraryList.Split(',')[itineraryList.Split(',').Length - 1])];
+            var SearchEngineStartNode = FormMap.StartNode = FormMap.Nodes.Find(x => x.Name == itineraryList.Split(',')[0]);
+            Node SearchEngineEndNode = FormMap.Nodes.Find(x => x.Name == itineraryList.Split(',')[itineraryList.Split(',').Length - 1]);
             List<Edge> localPathList = new List<Edge>();
-            PrintAllPathsUtilString(FormMap, SearchEngineStartNode.Name, SearchEngineEndNode.Name, isVisited, localPathList);
+            if (SearchEngineStartNode != null && SearchEngineEndNode != null)
+                PrintAllPathsUtilString(FormMap, SearchEngineStartNode.Name, SearchEngineEndNode.Name, isVisited, localPathList);
             StringBuilder sbFullItinenaryDetails = new StringBuilder();
             double totalCost = 0.0;
             bool isItineraryFound = false;

@@ -58,31 +58,33 @@ namespace AirConnectionBuilder.Tests
         [Fact]
         public void NewDestination_AddsConfirmedLocation_RefusesExistingOne()
         {
-            string[] jobs = Run("1", "1", "A", "J", "Y", "Y", "K", "N", "N", "x");
+            string[] jobs = Run("1", "1", "A", "JK", "Y", "Y", "K", "N", "N", "x");
 
             Assert.Contains("Location: A is already exists.", jobs[0]);
-            Assert.Contains("Location: J successfully added.", jobs[0]);
+            Assert.Contains("Location: JK successfully added.", jobs[0]);
             Assert.DoesNotContain("Location: K successfully added.", jobs[0]);
 
-            // J is saved for the next start; K, not confirmed with "Y", is not.
-            jobs = Run("1", "1", "L", "N", "N", "x");
-            Assert.Contains("### Available Location : A,B,C,D,E,F,G,H,I,J ###", jobs[0]);
+            // JK is saved for the next start; K, not confirmed with "Y", is not; J, a part of JK, is new.
+            jobs = Run("1", "1", "J", "N", "N", "x");
+            Assert.Contains("### Available Location : A,B,C,D,E,F,G,H,I,JK ###", jobs[0]);
+            Assert.DoesNotContain("Location: J is already exists.", jobs[0]);
         }
 
         [Fact]
         public void RouteConfiguration_AddsNewRoute_RefusesUnknownLocationBadCostAndExistingRoute()
         {
-            string[] jobs = Run("1", "1", "J", "Y", "N", "0",
-                "1", "2", "A", "Z", "A", "J", "abc", "A", "J", "10", "Y", "Y", "J", "I", "5", "Y", "Y", "A", "B", "5", "Y", "N", "0",
+            string[] jobs = Run("1", "1", "JK", "Y", "N", "0",
+                "1", "2", "A", "Z", "A", "J", "A", "JK", "abc", "A", "JK", "10", "Y", "Y", "JK", "I", "5", "Y", "Y", "A", "B", "5", "Y", "N", "0",
                 "2", "3", "A", "I", "x");
 
             Assert.Contains("Location: Z not available.", jobs[1]);
+            Assert.Contains("Location: J not available.", jobs[1]);
             Assert.Contains("Location: ABC not a vaild amount.", jobs[1]);
-            Assert.Contains("Route: A-J-10 successfully added.", jobs[1]);
-            Assert.Contains("Route: J-I-5 successfully added.", jobs[1]);
+            Assert.Contains("Route: A-JK-10 successfully added.", jobs[1]);
+            Assert.Contains("Route: JK-I-5 successfully added.", jobs[1]);
             Assert.Contains("Route: A-B-5 already exists.", jobs[1]);
-            // The new routes are searched: the cheapest way to I now goes through J.
-            Assert.Contains("Route => A-J-I\t Total Cost:15", jobs[2]);
+            // The new routes are searched: the cheapest way to I now goes through JK.
+            Assert.Contains("Route => A-JK-I\t Total Cost:15", jobs[2]);
         }
 
         [Fact]
@@ -92,6 +94,12 @@ namespace AirConnectionBuilder.Tests
 
             Assert.Contains("Route => A-B-E-C\t Total Cost:225", jobs[0]);
             Assert.Contains("Route => No such itinerary found!\t Total Cost:0", jobs[1]);
+
+            // Data files written by hand: a route to a location that is not in the list is left out.
+            File.WriteAllText(NodeMasterPath, "A,BB,C");
+            File.WriteAllText(RouteMasterPath, "A-BB-60,BB-C-50,BB-X-10");
+            jobs = Run("2", "1", "A", "BB", "Y", "C", "N", "x");
+            Assert.Contains("Route => A-BB-C\t Total Cost:110", jobs[0]);
         }
 
         [Fact]
@@ -100,7 +108,8 @@ namespace AirConnectionBuilder.Tests
             string[] jobs = Run("2", "2", "A", "I", "4", "3", "0",
                 "2", "2", "A", "I", "1", "600", "0",
                 "2", "2", "A", "I", "2", "5", "0",
-                "2", "2", "A", "I", "1", "100", "x");
+                "2", "2", "A", "I", "1", "100", "0",
+                "2", "2", "A", "Z", "3", "x");
 
             string cheapest = "Route =>A->B->C->G->H->I->\t Total Cost:570";
             string longest = "Route =>A->B->E->C->G->H->I->\t Total Cost:685";
@@ -119,17 +128,20 @@ namespace AirConnectionBuilder.Tests
             Assert.DoesNotContain(longest, jobs[2]);
 
             Assert.Contains("No such itinerary found based on your request!!.", jobs[3]);
+            Assert.Contains("No such itinerary found based on your request!!.", jobs[4]);
         }
 
         [Fact]
         public void ObjectiveThree_FindsCheapestItineraryAndCheapestReturn()
         {
-            string[] jobs = Run("2", "3", "A", "G", "0", "2", "3", "A", "D", "x");
+            string[] jobs = Run("2", "3", "A", "G", "0", "2", "3", "A", "D", "0", "2", "3", "AB", "G", "x");
 
             Assert.Contains("Cheapest itinerary Details :: Route => A-B-C-G\t Total Cost:460", jobs[0]);
             Assert.Contains("Cheapest Return itinerary Details :: Route => G-F-A\t Total Cost:320", jobs[0]);
             Assert.Contains("Cheapest itinerary Details :: Route => A-B-C-G-H-I-D\t Total Cost:600", jobs[1]);
             Assert.Contains("Cheapest Return itinerary Details :: Route => D-I-C-B-E-A\t Total Cost:580", jobs[1]);
+            // AB is no location, and not A.
+            Assert.Contains("Cheapest itinerary Details :: Route => \t Total Cost:0", jobs[2]);
         }
     }
 }

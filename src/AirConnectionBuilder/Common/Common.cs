@@ -45,7 +45,7 @@ namespace AirConnectionBuilder.Common
             foreach (var node in map.Nodes)
             {
                 branchs.Clear();
-                var abcd = y.Where(x => x.Item1 == node.Name);
+                var abcd = y.Where(x => x.Item1 == node.Name && map.Nodes.Exists(n => n.Name == x.Item2));
 
 
                 foreach (var abc in abcd)
