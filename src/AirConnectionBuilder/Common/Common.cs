@@ -17,7 +17,7 @@ namespace AirConnectionBuilder.Common
         {
             var map = new Map();
             List<Branch> branchs = new List<Branch>();
-            List<Tuple<string, string, double>> y = new List<Tuple<string, string, double>>();
+            List<Tuple<string, string, double>> routes = new List<Tuple<string, string, double>>();
 
             adjList = new List<int>[nodes.Split(',').Count()];
 
@@ -36,31 +36,31 @@ namespace AirConnectionBuilder.Common
             #endregion
 
             var allConnection = (System.IO.File.ReadAllText(Program.folderPath + "\\RouteMaster.txt")).Replace("\r", "").Replace("\n", "");
-            foreach (var allcn in allConnection.Split(','))
+            foreach (var connection in allConnection.Split(','))
             {
-                y.Add(new Tuple<string, string, double>(allcn.Split('-')[0], allcn.Split('-')[1], Convert.ToDouble(allcn.Split('-')[2])));
+                routes.Add(new Tuple<string, string, double>(connection.Split('-')[0], connection.Split('-')[1], Convert.ToDouble(connection.Split('-')[2])));
             }
             countLoop = 0;
             #region Link Nodes
             foreach (var node in map.Nodes)
             {
                 branchs.Clear();
-                var abcd = y.Where(x => x.Item1 == node.Name && map.Nodes.Exists(n => n.Name == x.Item2));
+                var nodeRoutes = routes.Where(x => x.Item1 == node.Name && map.Nodes.Exists(n => n.Name == x.Item2));
 
 
-                foreach (var abc in abcd)
+                foreach (var route in nodeRoutes)
                 {
 
                     branch = new Branch();
-                    branch.BranchName = abc.Item2;
-                    branch.Cost = abc.Item3;
+                    branch.BranchName = route.Item2;
+                    branch.Cost = route.Item3;
                     branchs.Add(branch);
 
                     addEdge((from t1 in map.Nodes
                              where t1.Id == countLoop
                              select t1.Id).First(),
                         (from t1 in map.Nodes
-                         where t1.Name == abc.Item2
+                         where t1.Name == route.Item2
                          select t1.Id).First()
                         );
                 }
