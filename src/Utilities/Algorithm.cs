@@ -62,7 +62,7 @@ namespace AirConnectionBuilder
                 }
               
             }
-            catch (Exception exx)
+            catch (Exception)
             {
                 OutPath = string.Empty;
                 OutTotalCost = 0.0;
@@ -116,7 +116,7 @@ namespace AirConnectionBuilder
                 }
 
             }
-            catch (Exception exx)
+            catch (Exception)
             {
                 OutPath = string.Empty;
                 OutTotalCost = 0.0;
@@ -217,7 +217,7 @@ namespace AirConnectionBuilder
                     {
                         localPathList.Add(a);
                         PrintAllPathsUtil(FormMap, a, d, isVisited, localPathList);
-                        localPathList.Remove((int)a);
+                        localPathList.Remove(a);
                     }
                 }
 
