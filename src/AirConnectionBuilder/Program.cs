@@ -313,7 +313,6 @@ namespace AirConnectionBuilder
 
         static void DirectRouteSearch(string nodes, string useritinerary)
         {
-            List<Branch> branchs = new List<Branch>();
             Map map = Map.Randomize(nodes);
             var itinery = string.Empty;
             double? cost = 0;
@@ -329,7 +328,6 @@ namespace AirConnectionBuilder
 
         static void ShortestRouteSearch(string nodes, string useritinerary)
         {
-            List<Branch> branchs = new List<Branch>();
             Map map = Map.Randomize(nodes);
             var itinery = string.Empty;
             double? cost = 0;
@@ -353,10 +351,7 @@ namespace AirConnectionBuilder
 
         static void AllRouteSearch(string nodes, string useritinerary, string filterOption, double userFilterValue)
         {
-            List<Branch> branchs = new List<Branch>();
             Map map = Map.Randomize(nodes);
-            var itinery = string.Empty;
-            double? cost = 0;
 
             Stopwatch objWatch = Stopwatch.StartNew();
             Algorithm.PrintAllPaths(map, useritinerary, filterOption, userFilterValue);

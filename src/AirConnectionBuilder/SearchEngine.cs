@@ -22,8 +22,7 @@ namespace AirConnectionBuilder
 
         public List<Node> GetDirectPath()
         {
-            List<Node> visitedList = DijkstraDirectSearch();
-            return visitedList;
+            return DijkstraDirectSearch();
         }
 
         public List<Node> GetShortestPath()
