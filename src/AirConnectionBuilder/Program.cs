@@ -313,7 +313,7 @@ namespace AirConnectionBuilder
 
         static void DirectRouteSearch(string nodes, string useritinerary)
         {
-            Map map = Map.Randomize(nodes);
+            Map map = Map.Load(nodes);
             var itinery = string.Empty;
             double? cost = 0;
 
@@ -328,7 +328,7 @@ namespace AirConnectionBuilder
 
         static void ShortestRouteSearch(string nodes, string useritinerary)
         {
-            Map map = Map.Randomize(nodes);
+            Map map = Map.Load(nodes);
             var itinery = string.Empty;
             double? cost = 0;
 
@@ -340,7 +340,7 @@ namespace AirConnectionBuilder
 
             if (map.StartNode != map.EndNode && cost > 0)
             {
-                map= Map.Randomize(nodes);
+                map= Map.Load(nodes);
                 objWatch.Restart();
                 Algorithm.ObjectiveThree(map,useritinerary,out itinery, out cost, true);
                 objWatch.Stop();
@@ -351,7 +351,7 @@ namespace AirConnectionBuilder
 
         static void AllRouteSearch(string nodes, string useritinerary, string filterOption, double userFilterValue)
         {
-            Map map = Map.Randomize(nodes);
+            Map map = Map.Load(nodes);
 
             Stopwatch objWatch = Stopwatch.StartNew();
             Algorithm.PrintAllPaths(map, useritinerary, filterOption, userFilterValue);

@@ -13,7 +13,7 @@ namespace AirConnectionBuilder.Common
         static Branch branch;
         public static List<int>[] adjList;
 
-        public static Map Randomize(string nodes)
+        public static Map Load(string nodes)
         {
             var map = new Map();
             List<Branch> branchs = new List<Branch>();
